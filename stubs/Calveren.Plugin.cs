@@ -40,20 +40,17 @@ namespace Calveren.Plugin
             return lastHandle;
         }
 
-        private static ulong[] Read(ref ulong first, int count)
+        private static T[] Read<T>(ref T first, int count) where T : unmanaged
         {
-            var handles = new ulong[count];
-            fixed (ulong* p = &first)
-                for (int i = 0; i < count; i++) handles[i] = p[i];
-            return handles;
+            var items = new T[count];
+            fixed (T* p = &first)
+                for (int i = 0; i < count; i++) items[i] = p[i];
+            return items;
         }
 
         public static ulong CreatePline(ref Point first, int count, bool closed)
         {
-            var points = new Point[count];
-            fixed (Point* p = &first)
-                for (int i = 0; i < count; i++) points[i] = p[i];
-            return Add(points);
+            return Add(Read(ref first, count));
         }
 
         public static ulong LoftSolid(ref ulong first, int count)
