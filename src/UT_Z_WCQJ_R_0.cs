@@ -33,17 +33,17 @@ namespace DrawMethod_UT_Z_WCQJ_R_0
                 double P = d["P"] * PI / 180;
                 double WCQMH2 = d["WCQMH2"];
 
-                double cuHight = H + TMH1;
+                double cuHeight = H + TMH1;
                 double yrokLen = WCQW1 + WCQW2;
 
                 double wOutH = WCQW1 - WCQMH2 / BP;
-                double wOutD = cuHight - TMH1 - (wOutH - W) / Cos(Abs(PI / 2 - a)) * Tan(P);
+                double wOutD = cuHeight - TMH1 - (wOutH - W) / Cos(Abs(PI / 2 - a)) * Tan(P);
 
                 double wInH = WCQW1 - (WCQMH2 + wOutD) / BP - JCJBW + deltadown;
                 double wInD = wInH - JCJBW;
                 double sInH = yrokLen + JCJBW + deltadown;
                 double sInD = sInH + JCJBW;
-                double ht = cuHight + WCQJH1;
+                double ht = cuHeight + WCQJH1;
                 double sOutH = (wInH - deltadown) * Tan(Abs(PI / 2 - a)) + deltadown;
                 double sOutD = (sInH - deltadown) * Tan(Abs(PI / 2 - a)) + deltadown;
                 double wOutD2 = (wInD - deltadown) * Tan(Abs(PI / 2 - a)) + deltadown;
@@ -71,17 +71,17 @@ namespace DrawMethod_UT_Z_WCQJ_R_0
                 };
                 Point[] Wairpts3 = new[]
                 {
-                    new Point(-sInH + deltadown, -(sOutD - deltadown), -cuHight),
-                    new Point(-sInH + deltadown, -(sOutD - deltadown) - CQL, -cuHight),
-                    new Point(-sInH + deltadown, -(sOutD - deltadown) - CQL, -cuHight - WCQJH1),
-                    new Point(-sInH + deltadown, -(sOutD - deltadown), -cuHight - WCQJH1)
+                    new Point(-sInH + deltadown, -(sOutD - deltadown), -cuHeight),
+                    new Point(-sInH + deltadown, -(sOutD - deltadown) - CQL, -cuHeight),
+                    new Point(-sInH + deltadown, -(sOutD - deltadown) - CQL, -cuHeight - WCQJH1),
+                    new Point(-sInH + deltadown, -(sOutD - deltadown), -cuHeight - WCQJH1)
                 };
                 Point[] Wairpts4 = new[]
                 {
-                    new Point(-wInH + deltadown, -(sOutH - deltadown), -cuHight),
-                    new Point(-wInH + deltadown, -(sOutH - deltadown) - CQL, -cuHight),
-                    new Point(-wInH + deltadown, -(sOutH - deltadown) - CQL, -cuHight - WCQJH1),
-                    new Point(-wInH + deltadown, -(sOutH - deltadown), -cuHight - WCQJH1)
+                    new Point(-wInH + deltadown, -(sOutH - deltadown), -cuHeight),
+                    new Point(-wInH + deltadown, -(sOutH - deltadown) - CQL, -cuHeight),
+                    new Point(-wInH + deltadown, -(sOutH - deltadown) - CQL, -cuHeight - WCQJH1),
+                    new Point(-wInH + deltadown, -(sOutH - deltadown), -cuHeight - WCQJH1)
                 };
                 ulong hand1 = CCreateObject.CreatePline(ref Wairpts1[0], Wairpts1.Length, true);
                 ulong hand2 = CCreateObject.CreatePline(ref Wairpts2[0], Wairpts2.Length, true);

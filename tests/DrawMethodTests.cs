@@ -49,7 +49,7 @@ public class DrawMethodTests
     {
         var solid = Draw(new Dictionary<string, string> { ["color"] = "Red" }, Params(0, 0, 0, 0));
 
-        // cuHight = H + TMH1, ht = cuHight + WCQJH1
+        // cuHeight = H + TMH1, ht = cuHeight + WCQJH1
         Assert.Equal(new double[] { -2500, -2900, -3300 }, solid.Points.Select(p => p.Z).Distinct().OrderByDescending(v => v));
         // at a = 90° every section starts at y = 0 and runs CQL long
         Assert.Equal(new double[] { 0, -3000 }, solid.Points.Select(p => p.Y).Distinct());
