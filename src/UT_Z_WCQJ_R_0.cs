@@ -34,14 +34,14 @@ namespace DrawMethod_UT_Z_WCQJ_R_0
                 double WCQMH2 = d["WCQMH2"];
 
                 double cuHeight = H + TMH1;
-                double yrokLen = WCQW1 + WCQW2;
+                double totalWidth = WCQW1 + WCQW2;
 
                 double wOutH = WCQW1 - WCQMH2 / BP;
                 double wOutD = cuHeight - TMH1 - (wOutH - W) / Cos(Abs(PI / 2 - a)) * Tan(P);
 
                 double wInH = WCQW1 - (WCQMH2 + wOutD) / BP - JCJBW + deltadown;
                 double wInD = wInH - JCJBW;
-                double sInH = yrokLen + JCJBW + deltadown;
+                double sInH = totalWidth + JCJBW + deltadown;
                 double sInD = sInH + JCJBW;
                 double ht = cuHeight + WCQJH1;
                 double sOutH = (wInH - deltadown) * Tan(Abs(PI / 2 - a)) + deltadown;
